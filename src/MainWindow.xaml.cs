@@ -1,0 +1,17 @@
+using System.Windows;
+
+
+namespace Setup {
+  /// <summary>
+  /// Interaction logic for MainWindow.xaml
+  /// </summary>
+  public partial class MainWindow : Window {
+    public MainWindow() {
+      InitializeComponent();
+      var mainViewModel = new MainViewModel();
+      mainViewModel.CloseWindowAction = Close;
+      DataContext = mainViewModel;
+      mainViewModel.Load();
+    }
+  }
+}
