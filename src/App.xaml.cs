@@ -25,9 +25,9 @@ namespace Setup {
           string tmpDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
           Directory.CreateDirectory(tmpDir);
           string tmpPath = Path.Combine(tmpDir, "Caltabex-Leader2.msi");
-          var mm = new FileStream(tmpPath, FileMode.CreateNew, FileAccess.Write, FileShare.None);
-          n.CopyTo(mm);
-          mm.Close();
+          using (var mm = new FileStream(tmpPath, FileMode.CreateNew, FileAccess.Write, FileShare.None)) {
+            n.CopyTo(mm);
+          }
           
           MsiFile = tmpPath;
         }
@@ -38,7 +38,7 @@ namespace Setup {
         startInfo.Verb = "runas";
         startInfo.FileName = args[0];
         if (args.Length > 1) {
-          startInfo.Arguments = args[1];
+          startInfo.Arguments = string.Join(" ", args, 1, args.Length - 1);
         }
         try {
           Process.Start(startInfo);

@@ -44,8 +44,8 @@ namespace Setup {
       Setup = new WixSharp.UI.GenericSetup(App.MsiFile, false);
       Setup.ProgressChanged += SetupOnProgressChanged;
       string folder = MainViewModel.Folder.FullPath;
-      Setup.StartInstall($"INSTALLDIR=\"{folder}\" CUSTOM_UI=true");
       Setup.SetupComplete += SetupOnSetupComplete;
+      Setup.StartInstall($"INSTALLDIR=\"{folder}\" CUSTOM_UI=true");
     }
 
     private void SetupOnSetupComplete() {
@@ -63,14 +63,14 @@ namespace Setup {
           string tmpDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
           Directory.CreateDirectory(tmpDir);
           string tmpPath = Path.Combine(tmpDir, guardantSetup);
-          var mm = new FileStream(tmpPath, FileMode.CreateNew, FileAccess.Write, FileShare.None);
-          n.CopyTo(mm);
-          mm.Close();
+          using (var mm = new FileStream(tmpPath, FileMode.CreateNew, FileAccess.Write, FileShare.None)) {
+            n.CopyTo(mm);
+          }
           SetupGuardant = new WixSharp.UI.GenericSetup(tmpPath, false);
           if (SetupGuardant.CanInstall) {
             SetupGuardant.ProgressChanged += SetupOnProgressChanged;
-            SetupGuardant.StartInstall("CUSTOM_UI=true");
             SetupGuardant.SetupComplete += SetupGuardantOnSetupComplete;
+            SetupGuardant.StartInstall("CUSTOM_UI=true");
           } else {
             SetupGuardantOnSetupComplete();
           }
@@ -97,7 +97,7 @@ namespace Setup {
         var dInfo = new DirectoryInfo(path);
         DirectorySecurity dSecurity = dInfo.GetAccessControl();
 
-        dSecurity.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null),
+        dSecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User,
           FileSystemRights.FullControl,
           InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit,
           PropagationFlags.None,

@@ -56,7 +56,7 @@ namespace Setup {
       }
     }
      private void SetupOnSetupComplete2() {
-      MessageBox.Show("Программа успешно удалена с Вашего компьютера");
+      MessageBox.Show(CanInstall ? "Программа успешно удалена с Вашего компьютера" : "Не удалось удалить программу с Вашего компьютера");
       Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => {
         Root.CloseWindowAction();
       }));
