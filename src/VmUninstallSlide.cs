@@ -13,23 +13,23 @@ namespace Setup {
     public VmUninstallSlide(MainViewModel mainView) {
       CanRemove = true;
       CanRepair = true;
-      CanChancel = true;
+      CanCancel = true;
       Root = mainView;
       CancelCommand = new DelegateCommandWithOutParametr(() => {
         Root.CloseWindowAction();
-      }, () => CanChancel);
+      }, () => CanCancel);
       UnInstallCommand = new DelegateCommandWithOutParametr(ExecuteUnInstallCommand, () => CanRemove);
       RepairCommand = new DelegateCommandWithOutParametr(ExecuteRepairCommand, () => CanRepair);
     }
 
     private bool CanRemove { get; set; }
     private bool CanRepair { get; set; }
-    private bool CanChancel { get; set; }
+    private bool CanCancel { get; set; }
 
     private void ExecuteRepairCommand() {
       this.CanRemove = false;
       this.CanRepair = false;
-      this.CanChancel = false;
+      this.CanCancel = false;
       WixSharp.UI.GenericSetup s = new WixSharp.UI.GenericSetup(App.MsiFile, false);
       s.SetupComplete += SetupOnSetupComplete;
       s.StartRepair("CUSTOM_UI=true");
@@ -49,7 +49,7 @@ namespace Setup {
       if (res == MessageBoxResult.Yes) {
         this.CanRemove = false;
         this.CanRepair = false;
-        this.CanChancel = false;
+        this.CanCancel = false;
         WixSharp.UI.GenericSetup s = new WixSharp.UI.GenericSetup(App.MsiFile, false);
         s.SetupComplete += SetupOnSetupComplete2;
         s.ExecuteUninstall(App.MsiFile, null);
