@@ -51,11 +51,11 @@ namespace Setup {
         this.CanRepair = false;
         this.CanCancel = false;
         WixSharp.UI.GenericSetup s = new WixSharp.UI.GenericSetup(App.MsiFile, false);
-        s.SetupComplete += SetupOnSetupComplete2;
+        s.SetupComplete += UninstallOnSetupComplete;
         s.ExecuteUninstall(App.MsiFile, null);
       }
     }
-     private void SetupOnSetupComplete2() {
+    private void UninstallOnSetupComplete() {
       MessageBox.Show(CanInstall ? "Программа успешно удалена с Вашего компьютера" : "Не удалось удалить программу с Вашего компьютера");
       Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => {
         Root.CloseWindowAction();
