@@ -18,15 +18,15 @@ namespace Setup {
       WindowsPrincipal wp = new WindowsPrincipal(WindowsIdentity.GetCurrent());
       bool IsRunAsAdmin = wp.IsInRole(WindowsBuiltInRole.Administrator);
       if (IsRunAsAdmin) {
-        using (Stream n = Assembly.GetExecutingAssembly().GetManifestResourceStream("Setup.Resources.setup1.msi")) {
-          if (n == null) {
+        using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Setup.Resources.setup1.msi")) {
+          if (stream == null) {
             throw new ArgumentException();
           }
           string tmpDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
           Directory.CreateDirectory(tmpDir);
           string tmpPath = Path.Combine(tmpDir, "Caltabex-Leader2.msi");
-          using (var mm = new FileStream(tmpPath, FileMode.CreateNew, FileAccess.Write, FileShare.None)) {
-            n.CopyTo(mm);
+          using (var file = new FileStream(tmpPath, FileMode.CreateNew, FileAccess.Write, FileShare.None)) {
+            stream.CopyTo(file);
           }
           
           MsiFile = tmpPath;

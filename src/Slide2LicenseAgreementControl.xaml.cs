@@ -11,11 +11,11 @@ namespace Setup {
   /// </summary>
   public partial class Slide2LicenseAgreementControl : UserControl {
     private void Slide2LicenseAgreementControl_OnLoaded(object sender, RoutedEventArgs e) {
-      using (Stream n = Assembly.GetExecutingAssembly().GetManifestResourceStream("Setup.Resources.licence.rtf")) {
-        if (n == null) {
+      using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Setup.Resources.licence.rtf")) {
+        if (stream == null) {
           throw new ArgumentException();
         }
-        textBox.Selection.Load(n, DataFormats.Rtf);
+        textBox.Selection.Load(stream, DataFormats.Rtf);
         textBox.Selection.Select(textBox.Selection.Start, textBox.Selection.Start);
       }
     }

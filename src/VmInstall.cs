@@ -56,15 +56,15 @@ namespace Setup {
           guardantSetup = "GrdDriversRUx86.msi";
         }
 
-        using (Stream n = Assembly.GetExecutingAssembly().GetManifestResourceStream("Setup.Resources." + guardantSetup)) {
-          if (n == null) {
+        using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Setup.Resources." + guardantSetup)) {
+          if (stream == null) {
             throw new ArgumentException(guardantSetup);
           }
           string tmpDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
           Directory.CreateDirectory(tmpDir);
           string tmpPath = Path.Combine(tmpDir, guardantSetup);
-          using (var mm = new FileStream(tmpPath, FileMode.CreateNew, FileAccess.Write, FileShare.None)) {
-            n.CopyTo(mm);
+          using (var file = new FileStream(tmpPath, FileMode.CreateNew, FileAccess.Write, FileShare.None)) {
+            stream.CopyTo(file);
           }
           SetupGuardant = new WixSharp.UI.GenericSetup(tmpPath, false);
           if (SetupGuardant.CanInstall) {
